@@ -1,6 +1,13 @@
 namespace RolanPlugin
 {
     /// <summary>
+    /// 右クリック拡張の共通インターフェース
+    /// </summary>
+    public interface IRolanRightContext
+    {
+    }
+
+    /// <summary>
     /// 空白右クリ拡張インターフェース
     /// </summary>
     public interface IEmptyRightContext : IRolanRightContext
