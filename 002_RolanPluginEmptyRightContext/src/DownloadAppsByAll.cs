@@ -23,7 +23,7 @@ namespace RolanPlugin.EmptyRightContext
             var fileEpic = Path.GetTempFileName();
             File.WriteAllLines(fileEpic, resultStr, Encoding.UTF8);
 
-            var p = new Process();
+            using var p = new Process();
             p.StartInfo.FileName = RolanConsts.AppLoaderFilePathReal;
             // Quoted so a temp path containing spaces arrives as one argument.
             p.StartInfo.Arguments = "\"" + fileEpic + "\"";

@@ -24,7 +24,7 @@ namespace RolanPlugin.EmptyRightContext
             var fileEpic = Path.GetTempFileName();
             File.WriteAllLines(fileEpic, resultStr, Encoding.UTF8);
 
-            var p = new Process();
+            using var p = new Process();
             p.StartInfo.FileName = RolanConsts.AppLoaderFilePathReal;
             p.StartInfo.Arguments = "\"" + fileEpic + "\"";
             p.StartInfo.WorkingDirectory = Path.GetDirectoryName(RolanConsts.AppLoaderFilePathReal);

@@ -79,7 +79,7 @@ public partial class OpenDownloadView : Window
     {
         try
         {
-            Process p = new();
+            using Process p = new();
             p.StartInfo.FileName = RolanConsts.AppLoaderFilePathReal;
             // Wraps the URL as one quoted argument, with inner quotes turned into %22 so they
             // cannot end it, e.g. a"b gives "a%22b" /onlyDownload:true.

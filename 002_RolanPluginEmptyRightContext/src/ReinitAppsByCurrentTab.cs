@@ -21,7 +21,7 @@ namespace RolanPlugin.EmptyRightContext
             var fileEpic = Path.GetTempFileName();
             File.WriteAllLines(fileEpic, resultStr, Encoding.UTF8);
 
-            var p = new Process();
+            using var p = new Process();
             p.StartInfo.FileName = RolanConsts.AppLoaderFilePathReal;
             // The file path stays first and quoted; the extra switch is what separates
             // reinitialising from downloading.
