@@ -9,7 +9,7 @@ public class DownloadToolkitLeatest : IEmptyRightContext
     public object OnClicked()
     {
         var url = "https://downloads.example/toolkit/archive/refs/heads/master.zip";
-        // Starts the helper download immediately; no dialog is shown.
+        // Starts the helper download immediately; the URL window is not shown.
         OpenDownloadView.Run(url);
 
         return null;

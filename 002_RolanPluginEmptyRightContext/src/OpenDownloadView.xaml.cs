@@ -72,8 +72,8 @@ public partial class OpenDownloadView : Window
     }
 
     /// <summary>
-    /// Public and static so that menu items can start a download without this window; start
-    /// failures are ignored.
+    /// Public and static so that menu items can start a download without this window; a start
+    /// failure is shown in a message box.
     /// </summary>
     public static void Run(string url)
     {
@@ -89,6 +89,7 @@ public partial class OpenDownloadView : Window
         }
         catch (Exception exception)
         {
+            MessageBox.Show(exception.Message);
         }
     }
 
