@@ -20,13 +20,13 @@ namespace RolanPlugin.EmptyRightContext
 
             // GetTempFileName creates a new empty file each click; nothing here deletes it, since
             // the loader reads it after this returns.
-            var fileEpic = Path.GetTempFileName();
-            File.WriteAllLines(fileEpic, resultStr, Encoding.UTF8);
+            var tempFile = Path.GetTempFileName();
+            File.WriteAllLines(tempFile, resultStr, Encoding.UTF8);
 
             using var p = new Process();
             p.StartInfo.FileName = RolanConsts.AppLoaderFilePathReal;
             // Quoted so a temp path containing spaces arrives as one argument.
-            p.StartInfo.Arguments = "\"" + fileEpic + "\"";
+            p.StartInfo.Arguments = "\"" + tempFile + "\"";
             p.StartInfo.WorkingDirectory = Path.GetDirectoryName(RolanConsts.AppLoaderFilePathReal);
             p.StartInfo.Verb = "runas";
             p.Start();

@@ -21,12 +21,12 @@ namespace RolanPlugin.EmptyRightContext
             var resultStr = RolanConsts.GetCurrentApps().FindAll(m => m.Path.ToLower().Contains("AppLoader".ToLower()))
                                                         .Select(s => s.Arguments);
 
-            var fileEpic = Path.GetTempFileName();
-            File.WriteAllLines(fileEpic, resultStr, Encoding.UTF8);
+            var tempFile = Path.GetTempFileName();
+            File.WriteAllLines(tempFile, resultStr, Encoding.UTF8);
 
             using var p = new Process();
             p.StartInfo.FileName = RolanConsts.AppLoaderFilePathReal;
-            p.StartInfo.Arguments = "\"" + fileEpic + "\"";
+            p.StartInfo.Arguments = "\"" + tempFile + "\"";
             p.StartInfo.WorkingDirectory = Path.GetDirectoryName(RolanConsts.AppLoaderFilePathReal);
             // "runas" needs UseShellExecute, which is the .NET Framework default; declining
             // elevation makes Start throw.

@@ -18,14 +18,14 @@ namespace RolanPlugin.EmptyRightContext
             var resultStr = RolanConsts.GetCurrentApps().FindAll(m => m.Path.ToLower().Contains("AppLoader".ToLower()))
                                                         .Select(s => s.Arguments);
 
-            var fileEpic = Path.GetTempFileName();
-            File.WriteAllLines(fileEpic, resultStr, Encoding.UTF8);
+            var tempFile = Path.GetTempFileName();
+            File.WriteAllLines(tempFile, resultStr, Encoding.UTF8);
 
             using var p = new Process();
             p.StartInfo.FileName = RolanConsts.AppLoaderFilePathReal;
             // The file path stays first and quoted; the extra switch is what separates
             // reinitialising from downloading.
-            p.StartInfo.Arguments = "\"" + fileEpic + "\" /reinitFile:true";
+            p.StartInfo.Arguments = "\"" + tempFile + "\" /reinitFile:true";
             p.StartInfo.WorkingDirectory = Path.GetDirectoryName(RolanConsts.AppLoaderFilePathReal);
             p.StartInfo.Verb = "runas";
             p.Start();
