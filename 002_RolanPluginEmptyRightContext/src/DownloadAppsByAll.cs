@@ -15,13 +15,13 @@ namespace RolanPlugin.EmptyRightContext
 
         public object OnClicked()
         {
-            var resultStr = RolanConsts.GetAllApps().FindAll(m => m.Path.ToLower().Contains("AppLoader".ToLower()))
-                                                    .Select(s => s.Arguments);
+            var shortcutArguments = RolanConsts.GetAllApps().FindAll(m => m.Path.ToLower().Contains("AppLoader".ToLower()))
+                                                            .Select(s => s.Arguments);
 
             // GetTempFileName creates a new empty file each click; nothing here deletes it, since
             // the loader reads it after this returns.
             var tempFile = Path.GetTempFileName();
-            File.WriteAllLines(tempFile, resultStr, Encoding.UTF8);
+            File.WriteAllLines(tempFile, shortcutArguments, Encoding.UTF8);
 
             using var p = new Process();
             p.StartInfo.FileName = RolanConsts.AppLoaderFilePathReal;

@@ -18,11 +18,11 @@ namespace RolanPlugin.EmptyRightContext
         {
             // Case-insensitive match on the path, so any shortcut whose path contains the loader
             // name counts; an empty tab still writes an empty file.
-            var resultStr = RolanConsts.GetCurrentApps().FindAll(m => m.Path.ToLower().Contains("AppLoader".ToLower()))
-                                                        .Select(s => s.Arguments);
+            var shortcutArguments = RolanConsts.GetCurrentApps().FindAll(m => m.Path.ToLower().Contains("AppLoader".ToLower()))
+                                                                .Select(s => s.Arguments);
 
             var tempFile = Path.GetTempFileName();
-            File.WriteAllLines(tempFile, resultStr, Encoding.UTF8);
+            File.WriteAllLines(tempFile, shortcutArguments, Encoding.UTF8);
 
             using var p = new Process();
             p.StartInfo.FileName = RolanConsts.AppLoaderFilePathReal;

@@ -15,11 +15,11 @@ namespace RolanPlugin.EmptyRightContext
 
         public object OnClicked()
         {
-            var resultStr = RolanConsts.GetCurrentApps().FindAll(m => m.Path.ToLower().Contains("AppLoader".ToLower()))
-                                                        .Select(s => s.Arguments);
+            var shortcutArguments = RolanConsts.GetCurrentApps().FindAll(m => m.Path.ToLower().Contains("AppLoader".ToLower()))
+                                                                .Select(s => s.Arguments);
 
             var tempFile = Path.GetTempFileName();
-            File.WriteAllLines(tempFile, resultStr, Encoding.UTF8);
+            File.WriteAllLines(tempFile, shortcutArguments, Encoding.UTF8);
 
             using var p = new Process();
             p.StartInfo.FileName = RolanConsts.AppLoaderFilePathReal;
