@@ -85,11 +85,10 @@ public class RolanSkinUtil
     {
         // This is the process's entry executable, not this plugin assembly; if the type or method
         // is absent, the following lines throw.
-        Assembly assembl = Assembly.GetEntryAssembly();
-        Type type = assembl.GetType("Fly.RolanSkinUtil");
+        Assembly assembly = Assembly.GetEntryAssembly();
+        Type type = assembly.GetType("Fly.RolanSkinUtil");
         MethodInfo method =
             type.GetMethod(methodName, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-        object result = method.Invoke(null, parameters);
-        return result;
+        return method.Invoke(null, parameters);
     }
 }
