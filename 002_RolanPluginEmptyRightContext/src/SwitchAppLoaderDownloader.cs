@@ -59,8 +59,6 @@ public class SwitchAppLoaderDownloader : IEmptyRightContext
         // Expands the placeholder to the launcher's folder; OpenExeConfiguration then uses that
         // exe's .config, e.g. AppLoader.exe gives AppLoader.exe.config.
         path = path.Replace("%rolan%", dir);
-        System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenExeConfiguration(path);
-
-        return config;
+        return System.Configuration.ConfigurationManager.OpenExeConfiguration(path);
     }
 }

@@ -61,8 +61,6 @@ public class SwitchGithubDownloader : IEmptyRightContext
         // Same config file as the download type setting: the placeholder becomes the launcher
         // folder and the exe's .config is opened.
         path = path.Replace("%rolan%", dir);
-        System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenExeConfiguration(path);
-
-        return config;
+        return System.Configuration.ConfigurationManager.OpenExeConfiguration(path);
     }
 }
