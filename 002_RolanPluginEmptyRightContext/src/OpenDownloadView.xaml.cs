@@ -20,7 +20,7 @@ public partial class OpenDownloadView : Window
         tbUrl.Focus();
     }
 
-    private void NewItemWithRolanDownloaderView_OnLoaded(object sender, RoutedEventArgs e)
+    private void OpenDownloadView_OnLoaded(object sender, RoutedEventArgs e)
     {
         // Focus is requested again once loaded, because the box cannot take focus before the
         // window is shown.
