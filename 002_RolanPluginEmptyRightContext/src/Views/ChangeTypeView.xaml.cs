@@ -12,7 +12,6 @@ namespace RolanPlugin.EmptyRightContext.Views;
 /// </summary>
 public partial class ChangeTypeView : Window
 {
-    private NewItemWithRolanDownloaderViewModel vm;
     private readonly Action<string> onItemChangedAction;
 
     /// <summary>
@@ -36,13 +35,13 @@ public partial class ChangeTypeView : Window
     {
         InitializeComponent();
         this.onItemChangedAction = onItemChangedAction;
-        tbUrl.ItemsSource = items;
+        cbItems.ItemsSource = items;
         // Raises SelectionChanged with the callback already assigned, so the current value is
         // applied once on opening.
-        tbUrl.SelectedItem = selectItem;
+        cbItems.SelectedItem = selectItem;
     }
 
-    private void NewItemWithRolanDownloaderView_OnLoaded(object sender, RoutedEventArgs e)
+    private void ChangeTypeView_OnLoaded(object sender, RoutedEventArgs e)
     {
     }
 
@@ -68,9 +67,9 @@ public partial class ChangeTypeView : Window
         }
     }
 
-    private void tbUrl_SelectionChanged(object sender, SelectionChangedEventArgs e)
+    private void cbItems_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
         // Every selection change is applied at once, with no confirm step.
-        onItemChangedAction?.Invoke(tbUrl.SelectedItem.ToString());
+        onItemChangedAction?.Invoke(cbItems.SelectedItem.ToString());
     }
 }
