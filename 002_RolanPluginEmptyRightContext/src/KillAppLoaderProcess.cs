@@ -25,7 +25,7 @@ public class KillAppLoaderProcess : IEmptyRightContext
                         process.Kill();
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
                 }
         });
