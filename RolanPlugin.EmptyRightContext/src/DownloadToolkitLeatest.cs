@@ -1,5 +1,3 @@
-using RolanPlugin.EmptyRightContext;
-
 namespace RolanPlugin.EmptyRightContext;
 
 public class DownloadToolkitLeatest : IEmptyRightContext

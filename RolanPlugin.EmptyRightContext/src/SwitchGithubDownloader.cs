@@ -1,4 +1,3 @@
-using RolanPlugin.EmptyRightContext;
 using RolanPlugin.EmptyRightContext.Views;
 using System;
 using System.Collections.Generic;
